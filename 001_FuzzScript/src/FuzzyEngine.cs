@@ -113,7 +113,7 @@ namespace FuzzScript
             System.CodeDom.Compiler.CompilerParameters parm = new System.CodeDom.Compiler.CompilerParameters();
             parm.GenerateInMemory = true;
             parm.GenerateExecutable = false;
-            parm.ReferencedAssemblies.Add("system.dll");
+            parm.ReferencedAssemblies.Add("System.dll");
             // The generated class implements IControlEngine, so that assembly must be resolvable
             // by this name at compile time.
             parm.ReferencedAssemblies.Add("FuzzyEngine.dll");
@@ -124,7 +124,7 @@ namespace FuzzScript
                 Console.WriteLine(ce.ErrorText);
 
 
-            if (cmp.Errors.Count == 0 && cmp.CompiledAssembly != null)
+            if (!cmp.Errors.HasErrors && cmp.CompiledAssembly != null)
             {
                 Type FuzzyEngineType = cmp.CompiledAssembly.GetType("FuzzyOptimizedEngine");
                 try
