@@ -51,14 +51,12 @@ namespace FuzzScript
 
             m_System.Execute(); 
 
-            // On the first call outputs are taken from Value, which is not set for output
-            // variables; the defuzzified results are used only from the second call on.
             if (m_ControlValues == null)
             {
                 m_ControlValues = new Dictionary<string, double>();
                 foreach (string s in p_ControlValues.Keys)
                 {
-                   m_ControlValues.Add(s, ((FuzzyVariable)SymbolTable.Instance.Get(s)).Value);
+                   m_ControlValues.Add(s, ((FuzzyVariable)SymbolTable.Instance.Get(s)).GetOutputValue());
                 }
             }
             else

@@ -64,11 +64,13 @@ namespace FuzzScript
 
         #region Node Execution and Generation
         /// <summary>
-        /// Only predicates and rules run here; the knowledge base is not executed, and input sets
-        /// are updated through FuzzyVariable.Value.
+        /// Only predicates and rules run here, from empty output sets; the knowledge base is not
+        /// executed, and input sets are updated through FuzzyVariable.Value.
         /// </summary>
         public override double Execute()
         {
+            foreach (INode n in ((KnowledgeBaseNode)KnowledgeBase).OutputVariables.Siblings)
+                ((FuzzySet)SymbolTable.Instance.Get(SymbolTable.AttributeOutputVariableSet(n.Name))).Clear();
 
             Predicates.Execute();
             RuleBase.Execute();

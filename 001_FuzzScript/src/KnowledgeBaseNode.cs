@@ -68,9 +68,6 @@ namespace FuzzScript
 
             sbExecutionGen.Append( "int iDOM;\n");
 
-            // Predicates run before the inputs are indexed, so the predicate values computed here
-            // come from the previous call's DOM fields.
-            sbExecutionGen.Append("\nExecutePredicates();\n\n");
             INode fzVarInput;
 
             foreach (INode n in InputVariables.Siblings)
@@ -99,16 +96,17 @@ namespace FuzzScript
                     sbExecutionGen.Append(SymbolTable.MethodSetVariableDOMMethod(fzVarInput.Name) + "(iDOM);\n");
                }
 
-            sbExecutionGen.Append("\nExecuteRuleBase();\n");
+            // Predicates run once the inputs are set, and before the rules, as in FuzzySystem.Execute.
+            sbExecutionGen.Append("\nExecutePredicates();\nExecuteRuleBase();\n");
 
             INode fzVarOutput;
             foreach (INode n in OutputVariables.Siblings)
             {
                 fzVarOutput = n;
 
-                // Each output gets a zeroed array of Resolution entries. The generated code never
-                // clears it, so values can build up across calls.
+                // Each output gets an array of Resolution entries, cleared at the start of Control.
                 sbControlGen.Append("double[] " + SymbolTable.AttributeOutputVariableSet(fzVarOutput.Name) + " = new double [" + FuzzyVariable.Resolution + "];\n");
+                sbExecutionGen.Insert(0, "Array.Clear(" + SymbolTable.AttributeOutputVariableSet(fzVarOutput.Name) + ", 0, " + FuzzyVariable.Resolution + ");\n");
                 sbControlGen.Append(fzVarOutput.Generate());
                 // Only outputs the caller already listed are written; the rest are skipped.
                 sbExecutionGen.Append("if(p_ControlValues.ContainsKey(\"" + fzVarOutput.Name + "\"))\n{");
