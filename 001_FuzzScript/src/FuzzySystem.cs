@@ -117,7 +117,9 @@ namespace FuzzScript
         {
 
             // Helpers are emitted as source with Resolution written in as a literal, so the
-            // compiled engine uses the value current at generation time.
+            // compiled engine uses the value current at generation time. VariableToResolution divides
+            // by the step width, as FuzzyVariable.VariableToDiscreteIndex does, so that both engines
+            // pick the same index for an input.
             return @"        
             private int VariableToResolution(double p_dVal, double p_dUpperVal, double p_dLowerVal)
             {
@@ -127,7 +129,7 @@ namespace FuzzScript
                 if (p_dVal < p_dLowerVal)
                     p_dVal = p_dLowerVal;
 
-                int iRet = (int)(((p_dVal - p_dLowerVal) / (p_dUpperVal - p_dLowerVal)) * (" + FuzzyVariable.Resolution + @" ));
+                int iRet = (int)((p_dVal - p_dLowerVal) / ((p_dUpperVal - p_dLowerVal) / " + FuzzyVariable.Resolution + @"));
 
                 if (iRet > " + (FuzzyVariable.Resolution - 1) + @")
                     iRet = " + (FuzzyVariable.Resolution - 1) + @";

@@ -54,7 +54,7 @@ namespace FuzzScript.Tests
             IControlEngine generated = engine.Generate();
             Assert.NotNull(generated);
 
-            double[,] inputs = { { 90, 40 }, { 10, -45 }, { 55, 5 }, { 30, 20 }, { 90, 40 } };
+            double[,] inputs = { { 90, 40 }, { 10, -45 }, { 55, 5 }, { 30.4, 20 }, { 90, 40 } };
             for (int i = 0; i < inputs.GetLength(0); i++)
             {
                 Dictionary<string, double> state = Values("GA_A", inputs[i, 0], "GA_B", inputs[i, 1]);
