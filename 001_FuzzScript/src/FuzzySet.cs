@@ -63,7 +63,7 @@ namespace FuzzScript
 
             for (int i = 0; i < m_dSetDoM.Length; i++)
             {
-                sbRet.Append(m_dSetDoM[i].ToString());
+                sbRet.Append(m_dSetDoM[i].ToString(System.Globalization.CultureInfo.InvariantCulture));
                 if (i != m_dSetDoM .Length -1)
                 sbRet.Append(",");
             }

@@ -154,11 +154,10 @@ namespace FuzzScript
         {
             StringBuilder sbRet = new StringBuilder();
 
-            // Limits are written with the current culture's double format, which can produce
-            // source that does not compile where the decimal separator is a comma.
-            sbRet.Append("double " + SymbolTable.AttributeVariableLowerLimit(Name) + " = " + m_dLowerLimit + ";\n");
+            // Limits are written in C# syntax, with a point as decimal separator whatever the culture.
+            sbRet.Append("double " + SymbolTable.AttributeVariableLowerLimit(Name) + " = " + m_dLowerLimit.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";\n");
 
-            sbRet.Append("double " + SymbolTable.AttributeVariableUpperLimit(Name) + " = " + m_dUpperLimit + ";\n");
+            sbRet.Append("double " + SymbolTable.AttributeVariableUpperLimit(Name) + " = " + m_dUpperLimit.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";\n");
 
             for (int i = 0; i < m_SiblingNodes.Count;i++)
             {

@@ -174,7 +174,7 @@ internal FuzzScript.FuzzySystem m_System = new FuzzScript.FuzzySystem();
 		if (la.kind == 21) {
 			InputVariables(out l_Node);
 		}
-		 l_KBNode.InputVariables = l_Node; 
+		 l_KBNode.InputVariables = l_Node; l_Node = null; 
 		if (la.kind == 22) {
 			OutputVariables(out l_Node);
 		}
@@ -253,10 +253,10 @@ internal FuzzScript.FuzzySystem m_System = new FuzzScript.FuzzySystem();
 		string l_sVariableName = t.val; double l_dRangeFrom,l_dRangeTo; 
 		Expect(9);
 		Expect(1);
-		l_dRangeFrom = System.Convert.ToDouble(t.val); 
+		l_dRangeFrom = System.Convert.ToDouble(t.val, System.Globalization.CultureInfo.InvariantCulture); 
 		Expect(13);
 		Expect(1);
-		l_dRangeTo = System.Convert.ToDouble(t.val); 
+		l_dRangeTo = System.Convert.ToDouble(t.val, System.Globalization.CultureInfo.InvariantCulture); 
 		Expect(10);
 		// The variable is built before its sets, because set points are converted to indices of
 		// this variable's range. True marks an input; OutputVariable passes false.
@@ -287,10 +287,10 @@ internal FuzzScript.FuzzySystem m_System = new FuzzScript.FuzzySystem();
 		string l_sVariableName = t.val; double l_dRangeFrom,l_dRangeTo; 
 		Expect(9);
 		Expect(1);
-		l_dRangeFrom = System.Convert.ToDouble(t.val); 
+		l_dRangeFrom = System.Convert.ToDouble(t.val, System.Globalization.CultureInfo.InvariantCulture); 
 		Expect(13);
 		Expect(1);
-		l_dRangeTo = System.Convert.ToDouble(t.val); 
+		l_dRangeTo = System.Convert.ToDouble(t.val, System.Globalization.CultureInfo.InvariantCulture); 
 		Expect(10);
 		l_FuzzyVariable = new FuzzyVariable(l_sVariableName, l_dRangeFrom, l_dRangeTo, false); 
 		Expect(7);
@@ -324,13 +324,13 @@ internal FuzzScript.FuzzySystem m_System = new FuzzScript.FuzzySystem();
 		string l_setname = t.val; int l_from,l_middle,l_to; 
 		Expect(13);
 		Expect(1);
-		l_from = p_FuzzyVariable.VariableToDiscreteIndex(System.Convert.ToDouble(t.val)); 
+		l_from = p_FuzzyVariable.VariableToDiscreteIndex(System.Convert.ToDouble(t.val, System.Globalization.CultureInfo.InvariantCulture)); 
 		Expect(13);
 		Expect(1);
-		l_middle = p_FuzzyVariable.VariableToDiscreteIndex(System.Convert.ToDouble(t.val)); 
+		l_middle = p_FuzzyVariable.VariableToDiscreteIndex(System.Convert.ToDouble(t.val, System.Globalization.CultureInfo.InvariantCulture)); 
 		Expect(13);
 		Expect(1);
-		l_to = p_FuzzyVariable.VariableToDiscreteIndex(System.Convert.ToDouble(t.val)); 
+		l_to = p_FuzzyVariable.VariableToDiscreteIndex(System.Convert.ToDouble(t.val, System.Globalization.CultureInfo.InvariantCulture)); 
 		Expect(12);
 		p_CurrentNode = new TriangularFuzzySet(l_setname, l_from, l_middle, l_to); 
 	}
@@ -342,10 +342,10 @@ internal FuzzScript.FuzzySystem m_System = new FuzzScript.FuzzySystem();
 		string l_setname = t.val; int l_from,l_to; 
 		Expect(13);
 		Expect(1);
-		l_from = p_FuzzyVariable.VariableToDiscreteIndex(System.Convert.ToDouble(t.val)); 
+		l_from = p_FuzzyVariable.VariableToDiscreteIndex(System.Convert.ToDouble(t.val, System.Globalization.CultureInfo.InvariantCulture)); 
 		Expect(13);
 		Expect(1);
-		l_to = p_FuzzyVariable.VariableToDiscreteIndex(System.Convert.ToDouble(t.val)); 
+		l_to = p_FuzzyVariable.VariableToDiscreteIndex(System.Convert.ToDouble(t.val, System.Globalization.CultureInfo.InvariantCulture)); 
 		Expect(12);
 		p_CurrentNode = new LShoulderFuzzySet(l_setname, l_from, l_to); 
 	}
@@ -357,10 +357,10 @@ internal FuzzScript.FuzzySystem m_System = new FuzzScript.FuzzySystem();
 		string l_setname = t.val; int l_from,l_to; 
 		Expect(13);
 		Expect(1);
-		l_from = p_FuzzyVariable.VariableToDiscreteIndex(System.Convert.ToDouble(t.val)); 
+		l_from = p_FuzzyVariable.VariableToDiscreteIndex(System.Convert.ToDouble(t.val, System.Globalization.CultureInfo.InvariantCulture)); 
 		Expect(13);
 		Expect(1);
-		l_to = p_FuzzyVariable.VariableToDiscreteIndex(System.Convert.ToDouble(t.val)); 
+		l_to = p_FuzzyVariable.VariableToDiscreteIndex(System.Convert.ToDouble(t.val, System.Globalization.CultureInfo.InvariantCulture)); 
 		Expect(12);
 		p_CurrentNode = new RShoulderFuzzySet(l_setname, l_from, l_to); 
 	}
@@ -467,7 +467,7 @@ internal FuzzScript.FuzzySystem m_System = new FuzzScript.FuzzySystem();
 		} else if (la.kind == 27) {
 			Get();
 			Expect(1);
-			l_Node = new ConsequentAssignmentClause(l_name, System.Convert.ToDouble(t.val)); 
+			l_Node = new ConsequentAssignmentClause(l_name, System.Convert.ToDouble(t.val, System.Globalization.CultureInfo.InvariantCulture)); 
 		} else SynErr(32);
 		p_CurrentNode = l_Node;
 	}

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Globalization;
+using System.Threading;
 using FuzzScript;
 using Xunit;
 
@@ -63,6 +65,38 @@ namespace FuzzScript.Tests
                 engine.Control(state, interpreted);
                 generated.Control(state, optimized);
                 Assert.Equal(interpreted, optimized);
+            }
+        }
+
+        [Fact]
+        public void NumbersAreReadAndGeneratedWithAPointUnderACommaCulture()
+        {
+            // One index per 0.125 on CC_IN and per 0.25 on CC_OUT. At 18.75 (index 150), LOW is
+            // (400-150)/300 = 5/6 and HIGH 1/6, so the centre of gravity of the points -2.5 and 50
+            // is -2.5*5/6 + 50/6 = 6.25.
+            CultureInfo original = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                FuzzyEngine engine;
+                Script.Parse(@"KNOWLEDGEBASE {
+                    INPUTVARIABLE CC_IN [0, 62.5] { SETLSHOULDER(LOW, 12.5, 50) SETRSHOULDER(HIGH, 12.5, 50) }
+                    OUTPUTVARIABLE CC_OUT [-62.5, 62.5] { SETTRIANGULAR(UNUSED, -0.5, 0, 0.5) } }
+                PREDICATES { }
+                RULEBASE { IF CC_IN IS LOW THEN CC_OUT = -2.5  IF CC_IN IS HIGH THEN CC_OUT = 50 }", out engine);
+                IControlEngine generated = engine.Generate();
+                Assert.NotNull(generated);
+
+                Dictionary<string, double> interpreted = Values("CC_OUT", 0.0);
+                Dictionary<string, double> optimized = Values("CC_OUT", 0.0);
+                engine.Control(Values("CC_IN", 18.75), interpreted);
+                generated.Control(Values("CC_IN", 18.75), optimized);
+                Assert.Equal(6.25, interpreted["CC_OUT"], 9);
+                Assert.Equal(interpreted, optimized);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = original;
             }
         }
     }
