@@ -52,14 +52,22 @@ namespace FuzzScript
             m_System.Execute(); 
 
             if (m_ControlValues == null)
-                m_ControlValues = new Dictionary<string, double>();
-
-            // The keys of p_ControlValues are read from the same dictionary that is written
-            // back below, and m_ControlValues keeps the keys from earlier calls.
-            foreach (KeyValuePair<string, double> k in p_ControlValues)
             {
-                double f = (((FuzzyVariable)SymbolTable.Instance.Get(k.Key))).GetOutputValue();
-                m_ControlValues[k.Key] = f;
+                m_ControlValues = new Dictionary<string, double>();
+                foreach (string s in p_ControlValues.Keys)
+                {
+                   m_ControlValues.Add(s, ((FuzzyVariable)SymbolTable.Instance.Get(s)).GetOutputValue());
+                }
+            }
+            else
+            {
+                // The keys of p_ControlValues are read from the same dictionary that is written
+                // back below, and m_ControlValues keeps the keys from the first call.
+                foreach (KeyValuePair<string, double> k in p_ControlValues)
+                {
+                    double f = (((FuzzyVariable)SymbolTable.Instance.Get(k.Key))).GetOutputValue();
+                    m_ControlValues[k.Key] = f;
+                }
             }
 
             foreach (KeyValuePair<string, double> k in m_ControlValues)
