@@ -83,7 +83,7 @@ public class Scanner {
 			t.kind = Parser._EOF;
 		} else if (IsLetter()) {
 			while (IsLetter() || IsDigit() || ch == '_') { sb.Append((char)ch); NextCh(); }
-			if (!keywords.TryGetValue(sb.ToString().ToUpper(), out t.kind)) t.kind = Parser._ident;
+			if (!keywords.TryGetValue(sb.ToString().ToUpperInvariant(), out t.kind)) t.kind = Parser._ident;
 		} else if (IsDigit() || ch == '-') {
 			sb.Append((char)ch); NextCh();
 			t.kind = sb[0] == '-' && !IsDigit() ? Parser.maxT : Parser._number;
